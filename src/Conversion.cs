@@ -105,12 +105,12 @@ namespace VelroRio.WinControls.DualSelectBox
             }
             else if (source is Array)
             {
-                // Array covariance lets a string[] or other reference-type array pass this cast;
-                // an array of value types such as int[] throws InvalidCastException here.
-                object[] objValues = (object[]) source;
+                // Read through IList, so that an array of value types such as int[] works too;
+                // the string column stores each value as text.
+                System.Collections.IList objValues = (System.Collections.IList) source;
                 //Array to DataTable
                 dtLocal.BeginLoadData();				
-                for (int n=0;n<objValues.Length;n++)
+                for (int n=0;n<objValues.Count;n++)
                 {
                     // Rows built from a plain array or list always start unselected.
                     dtLocal.Rows.Add(new object[]{objValues[n],false});

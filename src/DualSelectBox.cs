@@ -270,6 +270,9 @@ namespace VelroRio.WinControls.DualSelectBox
 		{
 			// A null source is ignored, and any existing binding stays as it was.
 			if(dataSource == null) return;
+			this.dataSource = dataSource;
+			this.displayMember = displayMember;
+			this.selectedMember = selectedMember;
 
 			// A DualSelectCollection is an IList through CollectionBase, so it is converted here
 			// too. The parameter is reassigned, but the dataSource field keeps the original
@@ -437,8 +440,6 @@ namespace VelroRio.WinControls.DualSelectBox
         {
             set 
             {
-                // The field must be stored before SetBinding, because SetToolTip and ToBaseType
-                // read the field.
                 dataSource = value;
                 SetBinding(value, displayMember, selectedMember);
             }
@@ -777,8 +778,8 @@ namespace VelroRio.WinControls.DualSelectBox
 		}
       
 		/// <summary>
-		/// Items must be DataRowViews. Each item's flag is toggled whatever the direction, and the
-		/// direction is only reported in the event.
+		/// Items must be DataRowViews. Each item not yet on the direction's side gets its flag set
+		/// to that side, then the event is raised and the handler's ItemSelected is applied to the row.
 		/// </summary>
 		private void MoveItems(Directions direction, ICollection items)
 		{
@@ -788,15 +789,19 @@ namespace VelroRio.WinControls.DualSelectBox
 			// The items are copied first because toggling a flag removes rows from the live Items
 			// and SelectedItems collections during the loop.
 			items.CopyTo(dataRowViews, 0);
+			bool selected = direction == Directions.ToSelected;
 			for(int i = 0; i < dataRowViews.Length ; i++)
 			{
-				dataRowViews[i].Row[selectedMemberCore] = !Convert.ToBoolean(dataRowViews[i].Row[selectedMemberCore]);
+				// Items already on the target side stay where they are and raise no event.
+				if(Convert.ToBoolean(dataRowViews[i].Row[selectedMemberCore]) == selected) continue;
+				dataRowViews[i].Row[selectedMemberCore] = selected;
 				ItemUpdatedEventArgs myargs = new ItemUpdatedEventArgs(direction, 
 					dataRowViews[i].Row[displayMemberCore].ToString(), 
-					Convert.ToBoolean(dataRowViews[i].Row[selectedMemberCore]));
+					selected);
 				// One event is raised per item, carrying its display text and the new flag value.
-				// The event arguments are not read back afterwards.
+				// The handler may change ItemSelected, and that value is applied to the row.
 				ItemUpdated(this, myargs);
+				dataRowViews[i].Row[selectedMemberCore] = myargs.ItemSelected;
 			}
 			dataSourceCore.AcceptChanges();
 			lbAvailabledListCore.ClearSelected();
@@ -866,11 +871,12 @@ namespace VelroRio.WinControls.DualSelectBox
                     object[] objects;
                     if (previousIndexCore == -1)
                     {
-                        objects = new Object[listBoxParent.SelectedItems.Count];
-                        listBoxParent.SelectedItems.CopyTo(objects, 0);
-                        // The last slot is overwritten with the pressed item so that the item
+                        ArrayList dragged = new ArrayList(listBoxParent.SelectedItems);
+                        // The pressed item is added when it is not selected, so that the item
                         // under the mouse is always part of the drag.
-                        objects[objects.Length - 1] = listBoxParent.Items[indexOfItemUnderMouseToDragCore];
+                        if (!dragged.Contains(listBoxParent.Items[indexOfItemUnderMouseToDragCore]))
+                            dragged.Add(listBoxParent.Items[indexOfItemUnderMouseToDragCore]);
+                        objects = dragged.ToArray();
                     }
                     else
                     {

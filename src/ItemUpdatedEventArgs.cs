@@ -3,6 +3,20 @@ using System;
 namespace VelroRio.WinControls.DualSelectBox
 {
 	/// <summary>
+	/// The direction an item was moved in.
+	/// </summary>
+	public enum Directions
+	{
+		ToSelected,
+		ToAvailabled
+	}
+
+	/// <summary>
+	/// Represents the method that handles the DualSelectBox.OnItemUpdated event.
+	/// </summary>
+	public delegate void ItemUpdatedEventHandler(object sender, ItemUpdatedEventArgs e);
+
+	/// <summary>
 	/// Provides data for the event DualSelectBox.OnItemUpdated
 	/// </summary>
 	public class ItemUpdatedEventArgs : System.EventArgs 
@@ -47,8 +61,8 @@ namespace VelroRio.WinControls.DualSelectBox
 		}
 		
 		/// <summary>
-		/// This is the flag value after the toggle, so true means the item is now in the selected
-		/// list. Changing it in a handler does not change the row.
+		/// This is the flag value after the move, so true means the item is now in the selected
+		/// list. A handler that changes it sets the row's flag to the new value.
 		/// </summary>
 		private bool itemSelectedCore;
 		/// <summary>
