@@ -786,7 +786,7 @@ namespace VelroRio.WinControls.DualSelectBox
 			DataRowView[] dataRowViews = new DataRowView[items.Count];
 			// An empty set returns early, so no event is raised and no changes are accepted.
 			if (dataRowViews.Length == 0) return;
-			// The items are copied first because toggling a flag removes rows from the live Items
+			// The items are copied first because setting a flag removes rows from the live Items
 			// and SelectedItems collections during the loop.
 			items.CopyTo(dataRowViews, 0);
 			bool selected = direction == Directions.ToSelected;
