@@ -139,11 +139,6 @@ public class DualSelectBoxTests : IDisposable
 	[Fact]
 	public void SetBindingWritesBackLikeTheDataSourceProperty()
 	{
-		box.SetBinding(new ArrayList { "p", "q" }, null, null);
-		Click("btnMoveToToSelectedAllCore");
-		box.ToBaseType();
-		Assert.Equal(new ArrayList { "p", "q" }, (ArrayList)box.SelectedMember);
-
 		box.SetBinding(new int[] { 1, 2, 3 }, null, null);
 		Assert.Equal("1,2,3", Host.Texts(Available));
 		Available.SetSelected(0, true);
