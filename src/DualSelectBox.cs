@@ -41,9 +41,13 @@ namespace VelroRio.WinControls.DualSelectBox
 		bool isFilterBoxVisibleCore = true;
 		/// <summary>
 		/// Index pressed in the list by the last mouse down, or -1 when no item was hit. It is also
-		/// reset after every move.
+		/// reset after every move and every change of the filter.
 		/// </summary>
 		int indexOfItemUnderMouseToDragCore;
+		/// <summary>
+		/// List of the last mouse down, so that a Shift press anchors only on an index of its own list.
+		/// </summary>
+		ListBox listBoxUnderMouseToDragCore;
 		/// <summary>
 		/// Shift anchor for a range drag. It is -1 when Shift was not held, and the drag then uses
 		/// the current selection instead of a range.
@@ -77,7 +81,8 @@ namespace VelroRio.WinControls.DualSelectBox
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
-			toolTip = new ToolTip();
+			components = new System.ComponentModel.Container();
+			toolTip = new ToolTip(components);
 
 			lbAvailabledListCore.MouseHover += new System.EventHandler(lbListCore_MouseIn);
 			lbSelectedListCore.MouseHover += new System.EventHandler(lbListCore_MouseIn);
@@ -822,6 +827,8 @@ namespace VelroRio.WinControls.DualSelectBox
 				// literal inside the RowFilter expression.
 				string filter = StringTable.ResourceText06();
 				((DataView)lbAvailabledListCore.DataSource).RowFilter = string.Format(filter, selectedMemberCore, false, displayMemberCore, tbFilterCore.Text.Replace("'", "''"));
+				// The filtered list has other indices, so the next Shift press does not anchor on the last one.
+				indexOfItemUnderMouseToDragCore = -1;
 			}
 		}
 
@@ -831,8 +838,9 @@ namespace VelroRio.WinControls.DualSelectBox
                 
 			// Get the index of the item the mouse is below.
 			previousIndexCore = (ModifierKeys & Keys.Shift) == Keys.Shift ? 
-                        indexOfItemUnderMouseToDragCore == -1 ?
+                        indexOfItemUnderMouseToDragCore == -1 || listBox != listBoxUnderMouseToDragCore ?
                         listBox.SelectedIndex : indexOfItemUnderMouseToDragCore : -1;
+			listBoxUnderMouseToDragCore = listBox;
 
 			indexOfItemUnderMouseToDragCore = listBox.IndexFromPoint(e.X, e.Y);
 			if(indexOfItemUnderMouseToDragCore != -1)

@@ -210,7 +210,11 @@ public class DualSelectBoxTests : IDisposable
 		Assert.Equal("", Host.Texts(Available));
 		Host.Xdo("mousemove " + Host.At(Selected, 1) + " click --repeat 2 --delay 100 1");
 		Assert.Equal("banana", Host.Texts(Available));
-		Assert.Equal(new[] { "ToSelected apple True", "ToSelected banana True", "ToSelected cherry True", "ToAvailabled banana False" }, events);
+		Host.Xdo("mousemove " + Host.At(Selected, 2) + " click 1");
+		Drag(Host.At(Available, 0), Host.At(Selected, -1), "shift");
+		Assert.Equal("", Host.Texts(Available));
+		Assert.Equal(new[] { "ToSelected apple True", "ToSelected banana True", "ToSelected cherry True", "ToAvailabled banana False",
+			"ToSelected banana True" }, events);
 	}
 
 	[Fact]
