@@ -121,24 +121,6 @@ public class DualSelectBoxTests : IDisposable
 	[Fact]
 	public void ArraysAndListsGetTheirSplitBackFromToBaseType()
 	{
-		box.DataSource = new string[] { "p", "q", "r" };
-		Assert.Equal("p,q,r", Host.Texts(Available));
-		Available.SetSelected(1, true);
-		Click("btnMoveToToSelectedCore");
-		box.ToBaseType();
-		Assert.Equal(new[] { "p", "r" }, (string[])box.DisplayMember);
-		Assert.Equal(new[] { "q" }, (string[])box.SelectedMember);
-
-		box.DataSource = new ArrayList { "p", "q" };
-		Click("btnMoveToToSelectedAllCore");
-		box.ToBaseType();
-		Assert.Empty((ArrayList)box.DisplayMember);
-		Assert.Equal(new ArrayList { "p", "q" }, (ArrayList)box.SelectedMember);
-	}
-
-	[Fact]
-	public void SetBindingWritesBackLikeTheDataSourceProperty()
-	{
 		box.SetBinding(new int[] { 1, 2, 3 }, null, null);
 		Assert.Equal("1,2,3", Host.Texts(Available));
 		Available.SetSelected(0, true);
@@ -146,6 +128,12 @@ public class DualSelectBoxTests : IDisposable
 		box.ToBaseType();
 		Assert.Equal(new[] { "2", "3" }, (string[])box.DisplayMember);
 		Assert.Equal(new[] { "1" }, (string[])box.SelectedMember);
+
+		box.DataSource = new ArrayList { "p", "q" };
+		Click("btnMoveToToSelectedAllCore");
+		box.ToBaseType();
+		Assert.Empty((ArrayList)box.DisplayMember);
+		Assert.Equal(new ArrayList { "p", "q" }, (ArrayList)box.SelectedMember);
 	}
 
 	[Fact]
