@@ -869,7 +869,7 @@ namespace VelroRio.WinControls.DualSelectBox
 
 		private void lb_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			ListBox listBoxParent = sender as ListBox;
+			ListBox listBox = sender as ListBox;
 			if((e.Button & MouseButtons.Left) == MouseButtons.Left && dragBoxFromMouseDownCore != Rectangle.Empty )
 			{
                 // The drag starts only once the pointer leaves the DragSize box, so a plain click
@@ -879,11 +879,11 @@ namespace VelroRio.WinControls.DualSelectBox
                     object[] objects;
                     if (previousIndexCore == -1)
                     {
-                        ArrayList dragged = new ArrayList(listBoxParent.SelectedItems);
+                        ArrayList dragged = new ArrayList(listBox.SelectedItems);
                         // The pressed item is added when it is not selected, so that the item
                         // under the mouse is always part of the drag.
-                        if (!dragged.Contains(listBoxParent.Items[indexOfItemUnderMouseToDragCore]))
-                            dragged.Add(listBoxParent.Items[indexOfItemUnderMouseToDragCore]);
+                        if (!dragged.Contains(listBox.Items[indexOfItemUnderMouseToDragCore]))
+                            dragged.Add(listBox.Items[indexOfItemUnderMouseToDragCore]);
                         objects = dragged.ToArray();
                     }
                     else
@@ -895,10 +895,10 @@ namespace VelroRio.WinControls.DualSelectBox
                         objects = new Object[maxRange - minRange + 1];
                         for (int i = minRange; i <= maxRange; i++)
                         {
-                            objects[i - minRange] = listBoxParent.Items[i];
+                            objects[i - minRange] = listBox.Items[i];
                         }
                     }
-                    DragDropEffects dropEffect = listBoxParent.DoDragDrop(objects,
+                    DragDropEffects dropEffect = listBox.DoDragDrop(objects,
                         DragDropEffects.Copy | DragDropEffects.Move | DragDropEffects.Link | DragDropEffects.Scroll);
                 }
 			}
@@ -923,15 +923,15 @@ namespace VelroRio.WinControls.DualSelectBox
 
 		private void lb_DoubleClick(object sender, System.EventArgs e)
 		{
-			ListBox listBoxParent = sender as ListBox;
+			ListBox listBox = sender as ListBox;
 			// DoubleClick carries no coordinates, so the current mouse position is mapped to the
 			// list instead.
-			int index = listBoxParent.IndexFromPoint(listBoxParent.PointToClient(System.Windows.Forms.Control.MousePosition));
+			int index = listBox.IndexFromPoint(listBox.PointToClient(System.Windows.Forms.Control.MousePosition));
 
 			if (index != -1)
 			{
 				MoveItems(sender == lbAvailabledListCore ? Directions.ToSelected : Directions.ToAvailabled,
-					new Object[1]{listBoxParent.Items[index]});
+					new Object[1]{listBox.Items[index]});
 			}
 		}
 	}
