@@ -898,7 +898,7 @@ namespace VelroRio.WinControls.DualSelectBox
                             objects[i - minRange] = listBox.Items[i];
                         }
                     }
-                    DragDropEffects dropEffect = listBox.DoDragDrop(objects,
+                    listBox.DoDragDrop(objects,
                         DragDropEffects.Copy | DragDropEffects.Move | DragDropEffects.Link | DragDropEffects.Scroll);
                 }
 			}
