@@ -383,7 +383,7 @@ namespace VelroRio.WinControls.DualSelectBox
 			if(dataSource is DataTable || dataSource is DataSet || dataSource is DualSelectCollection)
 			{
 				ListBox lb = (ListBox)sender;
-                toolTip.SetToolTip(lb, ((DataRowView)lb.Items[itemIndex])[toolTipDisplayMember.ToString()].ToString());
+                toolTip.SetToolTip(lb, ((DataRowView)lb.Items[itemIndex])[toolTipDisplayMember].ToString());
 			}
 		}
 		
@@ -481,9 +481,9 @@ namespace VelroRio.WinControls.DualSelectBox
                 // Only resolves "Table.Column" when a DataSet is already the source, so set this
                 // after DataSource. It also switches the table used by moves and filtering,
                 // without rebinding the lists.
-                if(this.dataSource is DataSet && toolTipDisplayMember != null && toolTipDisplayMember.ToString().IndexOf('.') != -1)
+                if(this.dataSource is DataSet && toolTipDisplayMember != null && toolTipDisplayMember.IndexOf('.') != -1)
                 {
-                    string[] memberNameValues = toolTipDisplayMember.ToString().Split('.');
+                    string[] memberNameValues = toolTipDisplayMember.Split('.');
                     dataSourceCore = ((DataSet)this.dataSource).Tables[memberNameValues[0]];
                     toolTipDisplayMember = memberNameValues[1];
                 }
