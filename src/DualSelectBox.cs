@@ -406,14 +406,14 @@ namespace VelroRio.WinControls.DualSelectBox
 		}
 
 		/// <summary>
-		/// Hover passes special as true, so it refreshes the tooltip even when inactive. Mouse
+		/// A hover passes fromHover as true, so it refreshes the tooltip even when inactive. Mouse
 		/// moves refresh it only while the tooltip is active. The cursor is converted from screen
 		/// to list coordinates.
 		/// </summary>
-		private void lbListCore_MouseIn(object sender, bool special)
+		private void lbListCore_MouseIn(object sender, bool fromHover)
 		{
 			if(!(sender is ListBox)) return;
-			if(special || toolTip.Active)
+			if(fromHover || toolTip.Active)
 			{
 				Point cursorPosition = System.Windows.Forms.Cursor.Position;
 				Point mouseLocation = (sender as ListBox).PointToClient(cursorPosition);
