@@ -45,7 +45,8 @@ namespace VelroRio.WinControls.DualSelectBox
 		/// </summary>
 		int indexOfItemUnderMouseToDragCore;
 		/// <summary>
-		/// List of the last mouse down, so that a Shift press anchors only on an index of its own list.
+		/// List of the last mouse down, so that a Shift press anchors only on an index of its own
+		/// list.
 		/// </summary>
 		ListBox listBoxUnderMouseToDragCore;
 		/// <summary>
@@ -827,7 +828,8 @@ namespace VelroRio.WinControls.DualSelectBox
 				// literal inside the RowFilter expression.
 				string filter = StringTable.ResourceText06();
 				((DataView)lbAvailabledListCore.DataSource).RowFilter = string.Format(filter, selectedMemberCore, false, displayMemberCore, tbFilterCore.Text.Replace("'", "''"));
-				// The filtered list has other indices, so the next Shift press does not anchor on the last one.
+				// The filtered list has other indices, so the next Shift press does not anchor on the
+				// last one.
 				indexOfItemUnderMouseToDragCore = -1;
 			}
 		}
